@@ -1,0 +1,6 @@
+public enum AIState
+{
+    pickUp,
+    moveToGoal,
+    give
+}

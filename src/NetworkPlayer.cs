@@ -1,0 +1,24 @@
+using Mirror;
+using TMPro;
+using UnityEngine;
+
+public class NetworkPlayer : NetworkBehaviour
+{
+   [SerializeField] private TextMeshProUGUI timeText;
+   
+   // Start is called before the first frame update
+   void Start()
+   {
+      GameController.Instance.CmdAddClient(this.gameObject);
+   }
+
+   // Update is called once per frame
+   void Update()
+   {
+      if (isLocalPlayer)
+      {
+         timeText.text = GameController.Instance.curPlayTime + " Seconds"; 
+      }
+      
+   }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+using TMPro;
+
+
+public class volumes : MonoBehaviour
+{
+
+	public AudioMixer audioMixer;
+	float s1;
+	private Slider sliderone;
+	public void givefloat() {
+		sliderone = GetComponent<Slider>();
+		// The slider value goes unchanged to the exposed mixer parameter "volume", so the slider
+		// range must be in decibels.
+		audioMixer.SetFloat("volume", sliderone.value);
+		
+	}
+}
