@@ -1,6 +1,7 @@
 public enum AIState
 {
     pickUp,
+    foundrandomItem = pickUp,
     moveToGoal,
     give
 }

@@ -12,6 +12,12 @@ public class NetworkPlayer : NetworkBehaviour
       GameController.Instance.CmdAddClient(this.gameObject);
    }
 
+   // A player whose object goes away leaves the end screen's list.
+   void OnDestroy()
+   {
+      GameController.Instance.CmdRemoveClient(this.gameObject);
+   }
+
    // Update is called once per frame
    void Update()
    {
