@@ -39,12 +39,11 @@ public class CameraController : MonoBehaviour
     
     // Mouse deltas add up to absolute angles, and only the vertical one is clamped.
     mouseX+= Input.GetAxis("Mouse X");
-    mouseY+= Input.GetAxis("Mouse Y");
+    mouseY+= Input.GetAxis("Mouse Y") * sensitivtyVertical;
 
     if(clampYAxis)
     {
-      // The clamp applies before sensitivity scales the value, so a max of 40 with sensitivity 2
-      // gives 80 degrees of pitch.
+      // Sensitivity has already scaled the vertical delta, so the clamp limits the pitch in degrees.
       mouseY = Mathf.Clamp(mouseY, Y_ANGLE_MIN, Y_ANGLE_MAX);
     }
     
@@ -73,7 +72,7 @@ public class CameraController : MonoBehaviour
   void camMovement()
   {
     Vector3 negDistance = new Vector3 (0.0f, 0.0f, -distance);
-    Quaternion rotation = Quaternion.Euler(mouseY * sensitivtyVertical, mouseX * sensitivtyHorizontal, 0);
+    Quaternion rotation = Quaternion.Euler(mouseY, mouseX * sensitivtyHorizontal, 0);
     transform.position = transformPoint.position + rotation * negDistance;
   }
 }

@@ -25,7 +25,8 @@ public class DogSpawner : MonoBehaviour
     {
         
 
-        // Each trigger spawns a new dog at every point and overwrites the earlier slots.
+        // Each trigger removes the earlier dogs, then spawns a new dog at every point into the slots.
+        Hit();
         for (int i = 0; i < SpawnPoints.Length; i++)
         {
             GameObject obj = Instantiate(dog, SpawnPoints[i].transform.position, Quaternion.identity);

@@ -239,6 +239,19 @@ public class JobTests
     }
 
     [Fact]
+    public void AfterASecondAlarmOneFinishedAttackLeavesNoDog()
+    {
+        Play("Prototype", "*1");
+        foreach (var z in new[] { 6, 0, 6 })
+        {
+            Player.transform.position = new Vector3(-40, 1, z);
+            Play(null, "*1");
+        }
+        Play(null, "*300");
+        Assert.Null(GameObject.Find("Dog(Clone)"));
+    }
+
+    [Fact]
     public void AHazardRunsItsLaneAndStunsThePlayerItHits()
     {
         Play("Prototype", "*1");
@@ -305,6 +318,14 @@ public class JobTests
         Assert.Equal(-10 * Math.Cos(20 * Math.PI / 180), offset.x, 3);
         Assert.Equal(10 * Math.Sin(20 * Math.PI / 180), offset.y, 3);
         Assert.Equal(-offset / 10, view.forward);
+    }
+
+    [Fact]
+    public void ThePitchStopsAtYAngleMaxAtFullMouseTravel()
+    {
+        Play("Prototype", "*1", "mouse 0 100");
+        var offset = GameObject.Find("Camera").transform.position - Player.transform.position;
+        Assert.Equal(10 * Math.Sin(40 * Math.PI / 180), offset.y, 3);
     }
 
     [Fact]
