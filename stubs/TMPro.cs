@@ -16,16 +16,7 @@ namespace TMPro
         public List<string> options = new List<string>();
         public UnityEvent<int> onValueChanged = new UnityEvent<int>();
 
-        public int value
-        {
-            get => current;
-            set
-            {
-                if (current == value) return;
-                current = value;
-                onValueChanged.Invoke(value);
-            }
-        }
+        public int value { get => current; set => onValueChanged.Change(ref current, value); }
 
         public void ClearOptions()
         {

@@ -22,6 +22,14 @@ namespace UnityEngine.Events
         public void AddListener(Action<T> call) => calls.Add(call);
 
         public void Invoke(T arg) => calls.ToList().ForEach(call => call(arg));
+
+        // Sets a control's value and, when that changes it, tells the listeners.
+        internal void Change(ref T field, T value)
+        {
+            if (EqualityComparer<T>.Default.Equals(field, value)) return;
+            field = value;
+            Invoke(value);
+        }
     }
 }
 
@@ -37,16 +45,7 @@ namespace UnityEngine.UI
         bool on;
         public UnityEvent<bool> onValueChanged = new UnityEvent<bool>();
 
-        public bool isOn
-        {
-            get => on;
-            set
-            {
-                if (on == value) return;
-                on = value;
-                onValueChanged.Invoke(value);
-            }
-        }
+        public bool isOn { get => on; set => onValueChanged.Change(ref on, value); }
     }
 
     public class Slider : Component
@@ -54,16 +53,7 @@ namespace UnityEngine.UI
         float current;
         public UnityEvent<float> onValueChanged = new UnityEvent<float>();
 
-        public float value
-        {
-            get => current;
-            set
-            {
-                if (current == value) return;
-                current = value;
-                onValueChanged.Invoke(value);
-            }
-        }
+        public float value { get => current; set => onValueChanged.Change(ref current, value); }
     }
 }
 
