@@ -26,7 +26,11 @@ public class AIMove : MonoBehaviour
         {
             target = FindClosestIem();
             
-            agent.SetDestination(target.transform.position);
+            // No tagged item left: the agent keeps its last destination.
+            if (target != null)
+            {
+                agent.SetDestination(target.transform.position);
+            }
             
         }
 

@@ -43,6 +43,11 @@ public class GameController : NetworkBehaviour
     // Update is called once per frame
     private void Update()
     {
+        // The round ends once: the server sends the end game RPC a single time.
+        if (gameEnded)
+        {
+            return;
+        }
         if (curPlayTime > 0)
         {
             curPlayTime -= Time.deltaTime;
@@ -54,7 +59,7 @@ public class GameController : NetworkBehaviour
             gameEnded = true;
         }
 
-        if (gameEnded)
+        if (gameEnded && isServer)
         {
             RpcEndGameOnClient();
         }

@@ -47,7 +47,7 @@ public class NetworkSpawner : NetworkBehaviour
         }
     }
     
-    [Command]
+    [Server]
     private void CmdSpawnItem(GameObject item, GameObject spawnPoint)
     {
         GameObject go =

@@ -46,6 +46,11 @@ public class PlayerController : NetworkBehaviour
     
     public bool usedCatapul = false;
     private float curCatapultTimer;
+
+    // F as the physics steps see it: down in one step after the press, also when a frame runs no step or several.
+    private bool fKeyDown;
+    private bool fKeyWaiting;
+    private bool stepped;
     
     // Start is called before the first frame update
     void Start()
@@ -60,6 +65,8 @@ public class PlayerController : NetworkBehaviour
     // Update is called once per frame
     private void Update()
     {
+        fKeyWaiting = fKeyWaiting || Input.GetKeyDown("f") && !stepped;
+        stepped = false;
         if (transform.position.y < -10)
         {
             transform.position = new Vector3(-43, 1, -4);
@@ -95,10 +102,17 @@ public class PlayerController : NetworkBehaviour
             if (curFlyTime >= flyTime)
             {
                 curFlyTime = 0;
-                GetComponent<CharacterMovement>().enabled = true;
+                GetComponent<CharacterMovement>().enabled = !GameController.Instance.gameEnded;
                 isFlying = false;
             }
         }
+    }
+
+    private void FixedUpdate()
+    {
+        fKeyDown = Input.GetKeyDown("f") && !stepped || fKeyWaiting;
+        fKeyWaiting = false;
+        stepped = true;
     }
 
     private void OnTriggerStay(Collider other)
@@ -106,7 +120,7 @@ public class PlayerController : NetworkBehaviour
         if (other.tag == itemTag)
         {
             var item = other.GetComponent<ItemHolder>();
-            if (Input.GetKeyDown("f"))
+            if (fKeyDown)
             {
                 if (items.Count < maxItems)
                 {
@@ -131,7 +145,7 @@ public class PlayerController : NetworkBehaviour
         else if (other.tag == "Katapult")
         {
             Debug.Log("Katapult");
-            if (Input.GetKeyDown("f") && !usedCatapul)
+            if (fKeyDown && !usedCatapul)
             {
                 usedCatapul = true;
                 GetComponent<CharacterMovement>().enabled = false;

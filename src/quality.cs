@@ -16,7 +16,7 @@ public class quality : MonoBehaviour
         // match the Quality settings list.
         QualitySettings.SetQualityLevel(dp.value);
 		
-	    gameObject.AddComponent<AudioSource>();
+	    if (source == null) gameObject.AddComponent<AudioSource>();
         source.clip = sound;
         source.playOnAwake = false;
 

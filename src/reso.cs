@@ -51,7 +51,7 @@ public class reso : MonoBehaviour
 		 Screen.SetResolution(resolution.width, resolution.height, Screen.fullScreen);
 		 print(resolution.height);
 		 
-		  gameObject.AddComponent<AudioSource>();
+		  if (source == null) gameObject.AddComponent<AudioSource>();
         source.clip = sound;
         source.playOnAwake = false;
 

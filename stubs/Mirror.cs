@@ -9,6 +9,9 @@ namespace Mirror
     public class NetworkBehaviour : MonoBehaviour
     {
         public bool isLocalPlayer { get; internal set; }
+
+        // This machine is the host, so every networked object is on its server.
+        public bool isServer => true;
     }
 
     public class NetworkManager : MonoBehaviour

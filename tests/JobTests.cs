@@ -13,14 +13,15 @@ using Object = UnityEngine.Object;
 // A test a job of the game, through the start's scenes and typed steps, then the rules the jobs rest on.
 public class JobTests
 {
-    static readonly StringWriter screen = new StringWriter();
+    static readonly StringWriter screen = new StringWriter(), log = new StringWriter();
 
     // Loads a scene from the start (none: stays in the current one), plays the steps and returns what the screen showed
-    // since the last call.
+    // since the last call; log holds what the game logged in this call.
     static string Play(string scene, params string[] steps)
     {
         Console.SetOut(screen);
-        Console.SetError(TextWriter.Null);
+        Console.SetError(log);
+        log.GetStringBuilder().Clear();
         if (scene != null) Program.Start(scene);
         foreach (var step in steps) Program.Step(step);
         var shown = screen.ToString();
@@ -295,6 +296,8 @@ public class JobTests
         Assert.Contains("EndScreen shown", shown);
         Assert.Contains("ItemSpawner hidden", shown);
         Assert.False(Player.GetComponent<CharacterMovement>().enabled);
+        Controller.points = 9;
+        Assert.DoesNotContain("Winner", Play(null, "*1"));
     }
 
     [Fact]
@@ -347,6 +350,7 @@ public class JobTests
     public void TheRunnerHeadsForTheClosestLootOrFollowsItsTarget()
     {
         Play("Prototype", "*1");
+        Assert.DoesNotContain("NullReferenceException", log.ToString());
         var runner = GameObject.Find("Runner").GetComponent<AIMove>();
         var near = Drop(new Vector3(-45, 1, 4));
         Drop(new Vector3(-45, 1, -8));
