@@ -34,21 +34,21 @@ public class NetworkSpawner : NetworkBehaviour
 
             var r = Random.Range(0f, 1f);
             Debug.Log(r);
-            var item = Random.Range(0, items.Count);
-            var currentItem = items[item];
+            var itemIndex = Random.Range(0, items.Count);
+            var currentItem = items[itemIndex];
             if (r >= currentItem.GetComponent<ItemHolder>().item.rarity)
             {
                 Debug.Log("Spawn Item nau with rarity");
-                var point = Random.Range(0, spawnPoints.Count);
-                Debug.LogFormat(" Items {0} spawnPoints {1} item {2} spawnPoint {3}", items.Count, spawnPoints.Count, item, point);
-                var currentSpawnPoint = spawnPoints[point];
-                CmdSpawnItem(currentItem, currentSpawnPoint);
+                var pointIndex = Random.Range(0, spawnPoints.Count);
+                Debug.LogFormat(" Items {0} spawnPoints {1} item {2} spawnPoint {3}", items.Count, spawnPoints.Count, itemIndex, pointIndex);
+                var currentSpawnPoint = spawnPoints[pointIndex];
+                SpawnItem(currentItem, currentSpawnPoint);
             }
         }
     }
     
     [Server]
-    private void CmdSpawnItem(GameObject item, GameObject spawnPoint)
+    private void SpawnItem(GameObject item, GameObject spawnPoint)
     {
         GameObject go =
             Instantiate(item, spawnPoint.transform.position,
