@@ -127,8 +127,7 @@ public class PlayerController : NetworkBehaviour
                     items.Add(item.item);
                     item.item.Print();
                     animator.Play("Pickup");
-                    var tmpSize = bag.transform.localScale;
-                    if (tmpSize.x < maxBagSize)
+                    if (bag.transform.localScale.x < maxBagSize)
                     {
                         bag.transform.localScale += new Vector3(0.5f, 0.5f, 0.5f);
                     }

@@ -41,8 +41,7 @@ public class Spawner : MonoBehaviour
                     {
                         g = Instantiate(spwanObject, new Vector3(StartX,transform.position.y, spawnPoints[i].position),
                             Quaternion.identity);
-                        var m = g.GetComponent<MoveInDir>();
-                        m.direction = MoveInDir.Direction.Left;
+                        g.GetComponent<MoveInDir>().direction = MoveInDir.Direction.Left;
                         g.transform.eulerAngles = new Vector3(0,180,0);
                     }
                     else
@@ -51,9 +50,9 @@ public class Spawner : MonoBehaviour
                             Quaternion.identity);
                     }
 
-                    var m2 = g.GetComponent<MoveInDir>();
-                    m2.spawner = this;
-                    m2.Index = i;
+                    var moveInDir = g.GetComponent<MoveInDir>();
+                    moveInDir.spawner = this;
+                    moveInDir.Index = i;
                     return;
                 }
             }
