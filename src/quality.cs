@@ -8,13 +8,13 @@ public class quality : MonoBehaviour
     private AudioSource source { get { return GetComponent<AudioSource>(); } }
     public AudioClip sound;
 
-    private TMP_Dropdown dp;
+    private TMP_Dropdown dropdown;
     public void giveint() {
-		dp = GetComponent<TMP_Dropdown>();
-		print(dp);
+		dropdown = GetComponent<TMP_Dropdown>();
+		print(dropdown);
         // The dropdown option index is used directly as the quality level, so option order must
         // match the Quality settings list.
-        QualitySettings.SetQualityLevel(dp.value);
+        QualitySettings.SetQualityLevel(dropdown.value);
 		
 	    if (source == null) gameObject.AddComponent<AudioSource>();
         source.clip = sound;

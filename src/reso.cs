@@ -8,7 +8,7 @@ public class reso : MonoBehaviour
 {
     public TMP_Dropdown resolutionDropdown;
     Resolution[] resolutions;
-     private TMP_Dropdown dp;
+     private TMP_Dropdown dropdown;
     public AudioClip sound;
     private Button button { get { return GetComponent<Button>(); } }
     private AudioSource source { get { return GetComponent<AudioSource>(); } }
@@ -24,7 +24,7 @@ public class reso : MonoBehaviour
 		List<string> options = new List<string>();
 		
 		// Stays 0 when the current mode is not in the list, so the first entry is shown.
-		int currentconvert = 0;
+		int currentResolutionIndex = 0;
 		for (int i = 0; i < resolutions.Length; i++)
 		{
 			string option = resolutions[i].width + " x " + resolutions[i].height;
@@ -34,20 +34,20 @@ public class reso : MonoBehaviour
 			{
 				if(resolutions[i].height == Screen.currentResolution.height)
 				{
-					currentconvert = i;
+					currentResolutionIndex = i;
 				}
 			}	
 		}
 		
 		resolutionDropdown.AddOptions(options);
-		resolutionDropdown.value = currentconvert;
+		resolutionDropdown.value = currentResolutionIndex;
 		resolutionDropdown.RefreshShownValue();
 
     }
      public void giveint() {
-		 dp = GetComponent<TMP_Dropdown>();
+		 dropdown = GetComponent<TMP_Dropdown>();
 		 // Indexes the array filled in Start. The current fullscreen state is kept.
-		 Resolution resolution = resolutions[dp.value];
+		 Resolution resolution = resolutions[dropdown.value];
 		 Screen.SetResolution(resolution.width, resolution.height, Screen.fullScreen);
 		 print(resolution.height);
 		 

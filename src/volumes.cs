@@ -9,12 +9,12 @@ public class volumes : MonoBehaviour
 
 	public AudioMixer audioMixer;
 	float s1;
-	private Slider sliderone;
+	private Slider slider;
 	public void givefloat() {
-		sliderone = GetComponent<Slider>();
+		slider = GetComponent<Slider>();
 		// The slider value goes unchanged to the exposed mixer parameter "volume", so the slider
 		// range must be in decibels.
-		audioMixer.SetFloat("volume", sliderone.value);
+		audioMixer.SetFloat("volume", slider.value);
 		
 	}
 }
